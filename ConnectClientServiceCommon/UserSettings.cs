@@ -1,0 +1,9 @@
+namespace ConnectClientServiceCommon
+{
+  public class UserSettings
+  {
+    public bool Active { get; set; }
+
+    public string LicenseKey { get; set; }
+  }
+}
