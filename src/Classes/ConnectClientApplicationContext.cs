@@ -25,6 +25,9 @@ namespace ConnectClientServiceController.Classes
     List<string> _ivansFilesToUpload = new List<string>();
     List<string> _paths = new List<string>();
     List<FileSystemWatcher> _watchers = new List<FileSystemWatcher>();
+    // Its handle is made on the UI thread, so that balloons from the watchers' threads are shown
+    // there.
+    Control _uiThread = new Control();
 
     public bool IsAlive { get; set; }
 
@@ -39,6 +42,7 @@ namespace ConnectClientServiceController.Classes
       }
       else
       {
+        _uiThread.CreateControl();
         LoadSettings();
         // Runs before the tray icon exists, so this prompt is a plain message box rather than a
         // balloon tip.
@@ -232,11 +236,14 @@ namespace ConnectClientServiceController.Classes
 
     void ShowNotification(string file, string direction)
     {
-      _notifyIcon.BalloonTipText = file;
-      _notifyIcon.BalloonTipTitle = direction;
-      _notifyIcon.BalloonTipIcon = ToolTipIcon.Info;
-      // The 2000 ms timeout is only a hint; Windows decides how long the balloon stays.
-      _notifyIcon.ShowBalloonTip(2000);
+      _uiThread.Invoke((MethodInvoker)(() =>
+      {
+        _notifyIcon.BalloonTipText = file;
+        _notifyIcon.BalloonTipTitle = direction;
+        _notifyIcon.BalloonTipIcon = ToolTipIcon.Info;
+        // The 2000 ms timeout is only a hint; Windows decides how long the balloon stays.
+        _notifyIcon.ShowBalloonTip(2000);
+      }));
     }
 
     /// <summary>
