@@ -4,7 +4,7 @@
 set -e
 [ $# -eq 2 ] || { echo "usage: $0 USERNAME PASSWORD" >&2; exit 2; }
 cd "$(dirname "$0")"
-dotnet build -v q -nologo >/dev/null
+dotnet build -v q -nologo
 # Mono opens HKCU\...\CurrentVersion\Run only when its registry folder exists.
 mkdir -p ~/.mono/registry/CurrentUser/software/microsoft/windows/currentversion/run
 # The port is the one of the ConnectDomain setting in src/App.config.
