@@ -85,6 +85,7 @@ namespace DevExpress.XtraLayout
       PerformLayout();
     }
 
+    // Laid out again once shown: the form may hide a group after EndInit.
     protected override void OnCreateControl()
     {
       base.OnCreateControl();
