@@ -83,8 +83,12 @@ namespace ConnectClientServiceController.Tests
     {
       string images = _connect.NewFolder("a.pdf"), ivans = _connect.NewFolder("b.dat");
       _connect.SaveSettings(images, ivans);
-      SignedIn(Ui.Answer("No"));
+      // A file that arrives while the question is open, before the tray icon exists.
+      Func<Action> lateFile = () => Application.OpenForms.Cast<Form>().Any(form => form.Visible && form.GetType().Name == "MessageBoxForm")
+        ? () => { _connect.MoveIn(ivans, "late.dat"); Ui.WaitFor(() => _connect.Stored("ivans").Any()); } : (Action)null;
+      SignedIn(lateFile, Ui.Answer("No"));
       Assert.Equal(string.Format(ExistingFilesQuestion, "Image Print Locations and Ivans Download Locations"), Ui.Messages.Single());
+      Assert.Equal(new[] { "late.dat" }, _connect.Stored("ivans"));
       Assert.Empty(_connect.Stored("imageprint"));
       Assert.True(File.Exists(Path.Combine(images, "a.pdf")));
 
@@ -92,7 +96,7 @@ namespace ConnectClientServiceController.Tests
       SharedMethods.UploadExistingFiles();
       Ui.AssertDone();
       Assert.Equal(new[] { "a.pdf" }, _connect.Stored("imageprint"));
-      Assert.Equal(new[] { "b.dat" }, _connect.Stored("ivans"));
+      Assert.Equal(new[] { "b.dat", "late.dat" }, _connect.Stored("ivans"));
       Assert.Empty(Directory.GetFiles(images));
       Assert.Empty(Directory.GetFiles(ivans));
 
@@ -171,7 +175,7 @@ namespace ConnectClientServiceController.Tests
       Assert.Equal(first + "; " + second, saved.ImagePrintPath);
       Assert.Equal("", saved.IvansDownloadPath);
       using (RegistryKey run = Registry.CurrentUser.OpenSubKey(runKey))
-        Assert.Null(run.GetValue("ConnectTrayStartup"));
+        Assert.NotNull(run.GetValue("ConnectTrayStartup"));
 
       _connect.MoveIn(second, "new.pdf");
       Assert.True(Ui.WaitFor(() => _connect.Stored("imageprint").Contains("new.pdf")));
@@ -188,10 +192,19 @@ namespace ConnectClientServiceController.Tests
       _connect.MoveIn(images, "noextension");
       _connect.MoveIn(images, "scan.PDF");
       _connect.MoveIn(ivans, "policy.xyz");
-      Assert.True(Ui.WaitFor(() => _connect.Stored("imageprint").Any() && _connect.Stored("ivans").Any()));
+      // Still being written when the watcher sees it.
+      using (FileStream writer = File.Create(Path.Combine(ivans, "large.dat")))
+      {
+        writer.Write(new byte[] { 1 }, 0, 1);
+        writer.Flush();
+        Ui.WaitFor(() => false, 1);
+        writer.Write(new byte[] { 2 }, 0, 1);
+      }
+      Assert.True(Ui.WaitFor(() => _connect.Stored("imageprint").Any() && _connect.Stored("ivans").Length == 2));
       Ui.WaitFor(() => false, 1);
       Assert.Equal(new[] { "scan.PDF" }, _connect.Stored("imageprint"));
-      Assert.Equal(new[] { "policy.xyz" }, _connect.Stored("ivans"));
+      Assert.Equal(new[] { "large.dat", "policy.xyz" }, _connect.Stored("ivans"));
+      Assert.Equal(new byte[] { 1, 2 }, File.ReadAllBytes(Path.Combine(_connect.Store, "ivans", "large.dat")));
       Assert.Equal(new[] { "noextension", "setup.exe" }, Directory.GetFiles(images).Select(Path.GetFileName).OrderBy(name => name));
       Assert.Equal("Finished Upload", icon.BalloonTipTitle);
     }

@@ -205,7 +205,7 @@ namespace ConnectClientServiceController.Classes
 
     /// <summary>
     /// Created events arrive on a thread-pool thread, not the UI thread, and may fire before the
-    /// writer has finished the file.
+    /// writer has finished the file; the upload waits until it has.
     /// </summary>
     private void OnImagePrintFileCreated(object sender, FileSystemEventArgs e)
     {
@@ -219,6 +219,7 @@ namespace ConnectClientServiceController.Classes
       if (allowedExtensions.Split(',').Select(x => x.Trim()).Contains(extension))
       {
         ShowNotification(e.FullPath, "Uploading...");
+        WaitUntilWritten(e.FullPath);
         ServiceMethods.UploadImagePrint(e.FullPath);
         ShowNotification(e.FullPath, "Finished Upload");
       }
@@ -230,14 +231,43 @@ namespace ConnectClientServiceController.Classes
     private void OnIvansFileCreated(object sender, FileSystemEventArgs e)
     {
       ShowNotification(e.FullPath, "Uploading...");
+      WaitUntilWritten(e.FullPath);
       ServiceMethods.UploadIvans(e.FullPath);
       ShowNotification(e.FullPath, "Finished Upload");
+    }
+
+    /// <summary>
+    /// Waits while a writer still holds the file open, so that it is sent whole. Returns at once
+    /// when the file is gone or can't be read, and the upload then fails as before.
+    /// </summary>
+    private static void WaitUntilWritten(string path)
+    {
+      while (File.Exists(path))
+      {
+        try
+        {
+          using (File.Open(path, FileMode.Open, FileAccess.Read, FileShare.None))
+            return;
+        }
+        catch (IOException)
+        {
+          System.Threading.Thread.Sleep(500);
+        }
+        catch (UnauthorizedAccessException)
+        {
+          return;
+        }
+      }
     }
 
     void ShowNotification(string file, string direction)
     {
       _uiThread.Invoke((MethodInvoker)(() =>
       {
+        // A file can arrive while the start's upload question is open, before the tray icon
+        // exists; it is uploaded without a balloon.
+        if (_notifyIcon == null)
+          return;
         _notifyIcon.BalloonTipText = file;
         _notifyIcon.BalloonTipTitle = direction;
         _notifyIcon.BalloonTipIcon = ToolTipIcon.Info;

@@ -21,7 +21,7 @@ namespace ConnectClientServiceController.Forms
             // The key is opened writable for SaveSettings and is closed in Dispose.
             _startupRegistryKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
 
-            startupCheckBox.Checked = false;
+            startupCheckBox.Checked = _startupRegistryKey.GetValue("ConnectTrayStartup") != null;
 
             LoadSettings();
         }
@@ -46,9 +46,9 @@ namespace ConnectClientServiceController.Forms
 
         private void SaveSettings()
         {
-            // The Run value changes only while the checkbox is enabled. Checked is set false in
-            // the constructor, so saving without ticking it removes the value; DeleteValue(…,
-            // false) does not throw when the value is absent.
+            // The Run value changes only while the checkbox is enabled. The constructor ticks it
+            // when the value exists, so saving keeps a registration; DeleteValue(…, false) does
+            // not throw when the value is absent.
             if (startupCheckBox.Enabled)
             {
                 if (startupCheckBox.Checked)
@@ -89,9 +89,9 @@ namespace ConnectClientServiceController.Forms
                     imagePrintPathTextBox.Text = folderBrowserDialog1.SelectedPath;
                 else
                 {
-                    // This is a case-insensitive substring test, so "C:\Data" is not added when
-                    // "C:\Data2" is already listed. New entries are joined with "; ".
-                    if (!imagePrintPathTextBox.Text.ToLower().Contains(folderBrowserDialog1.SelectedPath.ToLower()))
+                    // Each listed folder is compared whole, regardless of case, so "C:\Data" is
+                    // added when "C:\Data2" is listed. New entries are joined with "; ".
+                    if (!Array.Exists(imagePrintPathTextBox.Text.Split(';'), path => path.Trim().ToLower() == folderBrowserDialog1.SelectedPath.ToLower()))
                         imagePrintPathTextBox.Text = imagePrintPathTextBox.Text + "; " + folderBrowserDialog1.SelectedPath;
                 }
             }
@@ -134,7 +134,7 @@ namespace ConnectClientServiceController.Forms
                     downloadsPathTextBox.Text = folderBrowserDialog1.SelectedPath;
                 else
                 {
-                    if (!downloadsPathTextBox.Text.ToLower().Contains(folderBrowserDialog1.SelectedPath.ToLower()))
+                    if (!Array.Exists(downloadsPathTextBox.Text.Split(';'), path => path.Trim().ToLower() == folderBrowserDialog1.SelectedPath.ToLower()))
                         downloadsPathTextBox.Text = downloadsPathTextBox.Text + "; " + folderBrowserDialog1.SelectedPath;
                 }
             }
