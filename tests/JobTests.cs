@@ -84,8 +84,11 @@ namespace ConnectClientServiceController.Tests
       string images = _connect.NewFolder("a.pdf"), ivans = _connect.NewFolder("b.dat");
       _connect.SaveSettings(images, ivans);
       // A file that arrives while the question is open, before the tray icon exists.
-      Func<Action> lateFile = () => Application.OpenForms.Cast<Form>().Any(form => form.Visible && form.GetType().Name == "MessageBoxForm")
-        ? () => { _connect.MoveIn(ivans, "late.dat"); Ui.WaitFor(() => _connect.Stored("ivans").Any()); } : (Action)null;
+      Func<Action> lateFile = Ui.When(form => form.GetType().Name == "MessageBoxForm", box =>
+      {
+        _connect.MoveIn(ivans, "late.dat");
+        Ui.WaitFor(() => _connect.Stored("ivans").Any());
+      });
       SignedIn(lateFile, Ui.Answer("No"));
       Assert.Equal(string.Format(ExistingFilesQuestion, "Image Print Locations and Ivans Download Locations"), Ui.Messages.Single());
       Assert.Equal(new[] { "late.dat" }, _connect.Stored("ivans"));

@@ -172,7 +172,7 @@ namespace ConnectClientServiceController.Tests
       return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
     }
 
-    static Func<Action> When(Func<Form, bool> match, Action<Form> answer)
+    public static Func<Action> When(Func<Form, bool> match, Action<Form> answer)
     {
       return () =>
       {
