@@ -260,7 +260,7 @@ namespace ConnectClientServiceController.Classes
       }
     }
 
-    void ShowNotification(string file, string direction)
+    void ShowNotification(string text, string title)
     {
       _uiThread.Invoke((MethodInvoker)(() =>
       {
@@ -268,8 +268,8 @@ namespace ConnectClientServiceController.Classes
         // exists; it is uploaded without a balloon.
         if (_notifyIcon == null)
           return;
-        _notifyIcon.BalloonTipText = file;
-        _notifyIcon.BalloonTipTitle = direction;
+        _notifyIcon.BalloonTipText = text;
+        _notifyIcon.BalloonTipTitle = title;
         _notifyIcon.BalloonTipIcon = ToolTipIcon.Info;
         // The 2000 ms timeout is only a hint; Windows decides how long the balloon stays.
         _notifyIcon.ShowBalloonTip(2000);
